@@ -1,0 +1,148 @@
+using System;
+using Boo.Lang;
+using Boo.Lang.Runtime;
+using UnityEngine;
+using UnityScript.Lang;
+
+#pragma warning disable 168
+#pragma warning disable 219
+
+[Serializable]
+public class ControllerScript : MonoBehaviour
+{
+	public GameObject newVehicle;
+
+	public GameController Controller;
+
+	public GameObject ResetButton;
+
+	public bool isInWater;
+
+	public RectTransform Arrow;
+
+	public GameObject RingCamera;
+
+	public GameObject waterDrops;
+
+	public int SelectedVehicle;
+
+	[NonSerialized]
+	public static Transform spawnPoint;
+
+	public Transform[] spawnPointSet;
+
+	public GameObject[] Cars;
+
+	public GameObject LevelFailed;
+
+	public bool isStartGame;
+
+	/// <summary>
+	/// Default vehicle index only; initCars picks the car from the stored SelectedVehicleNum
+	/// instead.
+	/// </summary>
+	public ControllerScript()
+	{
+		SelectedVehicle = 12;
+	}
+
+	public virtual void Start()
+	{
+		if ((bool)waterDrops)
+		{
+			waterDrops.SetActive(false);
+		}
+		initCars();
+		Controller = (GameController)GetComponent(typeof(GameController));
+	}
+
+	public virtual void ToggleGear()
+	{
+		newVehicle.SendMessage("ToggleGear");
+	}
+
+	/// <summary>
+	/// A stored VideoWatched of 1 triggers one reset, and it is cleared right away so the reset
+	/// does not repeat every frame.
+	/// </summary>
+	public virtual void Update()
+	{
+		if (PlayerPrefs.GetInt("VideoWatched") == 1)
+		{
+			ReSETClick();
+			PlayerPrefs.SetInt("VideoWatched", 0);
+		}
+	}
+
+	public virtual void initCars()
+	{
+		// SelectedVehicleNum must be a valid index into Cars, and LevelNo must be a valid index
+		// into spawnPointSet.
+		int num = PlayerPrefs.GetInt("SelectedVehicleNum");
+		newVehicle = (UnityEngine.Object.Instantiate(Cars[num]) as GameObject);
+		newVehicle.transform.position = spawnPointSet[GameConstants.LevelNo].position;
+		newVehicle.transform.rotation = spawnPointSet[GameConstants.LevelNo].rotation;
+	}
+
+	public virtual void Refresh()
+	{
+		// The car is reset automatically 8 seconds after entering water unless StopRefresh or a
+		// manual reset cancels it first.
+		Invoke("ReSETClick", 8f);
+	}
+
+	public virtual void StopRefresh()
+	{
+		waterDrops.SetActive(false);
+		isInWater = false;
+		CancelInvoke("ReSETClick");
+	}
+
+	public virtual void ReSETClick()
+	{
+		LevelFailed.SetActive(false);
+		Time.timeScale = 1f;
+		if (PlayerPrefs.GetInt("SoundOn") == 3)
+		{
+			Controller.GameSounds.ButtonAudioSource.Play();
+		}
+		waterDrops.SetActive(false);
+		// Cancels a pending water reset so a manual reset is not followed by a second automatic
+		// one.
+		CancelInvoke("ReSETClick");
+		isInWater = false;
+		Debug.Log(RuntimeServices.op_Addition(" GameConstants.LevelNo ", GameConstants.LevelNo));
+		Transform transform = null;
+		int num = 0;
+		// Respawns at the first active ring's first child. If that ring is tagged FinalRing, the
+		// second-to-last ring's child is used instead. With no active ring, the level spawn point
+		// is used.
+		while (true)
+		{
+			if (num < Extensions.get_length(Controller.LevelDetails.RingsArr))
+			{
+				Debug.Log(" Controller level details");
+				if (Controller.LevelDetails.RingsArr[num].activeSelf)
+				{
+					Debug.Log(RuntimeServices.op_Addition("What type of Ring: ", Controller.LevelDetails.RingsArr[num]));
+					transform = (Transform)Controller.LevelDetails.RingsArr[num].transform.GetChild(0);
+					if (Controller.LevelDetails.RingsArr[num].tag == "FinalRing")
+					{
+						transform = (Transform)Controller.LevelDetails.RingsArr[Extensions.get_length(Controller.LevelDetails.RingsArr) - 2].transform.GetChild(0);
+					}
+					break;
+				}
+				transform = spawnPointSet[GameConstants.LevelNo];
+				num++;
+				continue;
+			}
+			break;
+		}
+		newVehicle.transform.position = transform.position;
+		newVehicle.transform.rotation = transform.rotation;
+	}
+
+	public virtual void Main()
+	{
+	}
+}

@@ -1,0 +1,14 @@
+using System;
+using Boo.Lang;
+using UnityEngine;
+
+#pragma warning disable 168
+#pragma warning disable 219
+
+[Serializable]
+public class MoveToBus : MonoBehaviour
+{
+	public virtual void Main()
+	{
+	}
+}

@@ -1,0 +1,39 @@
+using System;
+using Boo.Lang;
+using UnityEngine;
+
+#pragma warning disable 168
+#pragma warning disable 219
+
+[Serializable]
+public class WaterScript : MonoBehaviour
+{
+	public GameObject resetButton;
+
+	public ControllerScript controller;
+
+	public virtual void OnTriggerStay(Collider trig)
+	{
+		// isInWater and the playing animation keep each stay frame from restarting the 8 second
+		// reset timer.
+		if (!controller.isInWater && !((Animation)controller.ResetButton.GetComponent(typeof(Animation))).IsPlaying("ResetBtnAnim"))
+		{
+			if ((bool)controller.waterDrops && !controller.waterDrops.activeSelf)
+			{
+				controller.waterDrops.SetActive(true);
+			}
+			Debug.Log(" ResetBtnAnim ");
+			controller.isInWater = true;
+			((Animation)controller.ResetButton.GetComponent(typeof(Animation))).Play("ResetBtnAnim");
+			controller.Refresh();
+		}
+	}
+
+	public virtual void OnTriggerExit(Collider other)
+	{
+	}
+
+	public virtual void Main()
+	{
+	}
+}
