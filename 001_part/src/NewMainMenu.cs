@@ -23,7 +23,7 @@ public class NewMainMenu : MonoBehaviour
         selMenuCanvas.SetActive(true);
         GarageCam.SetActive(true);
         // An ad is requested each time the player moves on to selection.
-        AdInitializer.ShowStartButtonPressAdd();
+        AdInitializerJS.ShowStartButtonPressAdd();
     }
 
     public void MoreApps_ZalteNex()
@@ -38,6 +38,6 @@ public class NewMainMenu : MonoBehaviour
 
     public void OnRemoveAdsSuccess()
     {
-        AdInitializer.DisableAllAds();
+        AdInitializerJS.DisableAllAds();
     }
 }

@@ -64,7 +64,7 @@ public class NewSelectionMenu : MonoBehaviour {
 
     void ResetScore()
     {
-        tScore = PlayerPrefs.GetFloat(Constant.XP_PREF);
+        tScore = PlayerPrefs.GetFloat(ConstantIdentifiers.XP_PREF);
         TotalScore.text = tScore.ToString();
     }
 
@@ -342,7 +342,7 @@ public class NewSelectionMenu : MonoBehaviour {
     #region ToCleanUp
     public void Next()
     {
-        MASHApplication.LoadLevel("LevelSelection");
+        Application.LoadLevel("LevelSelection");
 
     }
 

@@ -47,6 +47,10 @@ public class AdInitializerJS : MonoBehaviour
     {
         CurrentgameObject.SendMessage("ShowGameStartedAddNonStatic");
     }
+    static public void DisableAllAds()
+    {
+        CurrentgameObject.SendMessage("DisableAllAdsNonStatic");
+    }
     virtual   public void Main()
     {
     }
