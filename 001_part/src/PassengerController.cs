@@ -57,6 +57,7 @@ public class PassengerController : MonoBehaviour
 
             _passenger.OnReachedDestination.AddListener(() => {
                 _passenger.GetComponent<Animator>().SetBool("ReachedDestination", true);
+                FindObjectOfType<GameController>().CurrentPickPeople++;
             });
         }        
     }
@@ -88,8 +89,11 @@ public class PassengerController : MonoBehaviour
             _passenger.ResetDestination(destDrop.transform);
             _passenger.transform.SetParent(dropStop.transform);
 
+            // The seat handler goes first, so arriving here is not counted as boarding again.
+            _passenger.OnReachedDestination.RemoveAllListeners();
             _passenger.OnReachedDestination.AddListener(()=>{
                 _passenger.GetComponent<Animator>().SetBool("Stand", false);
+                FindObjectOfType<GameController>().CurrentDropPeople++;
             });
         }
     }

@@ -55,6 +55,7 @@ public class PassengersController : MonoBehaviour
                 // Parenting happens on arrival, so the passenger rides with the bus only once
                 // seated.
                 _passenger.transform.SetParent(playerVehicle.transform);
+                FindObjectOfType<GameController>().CurrentPickPeople++;
             });
         }
     }
@@ -84,10 +85,13 @@ public class PassengersController : MonoBehaviour
         {
             PassengerMove _passenger = allPassengers[i].GetComponent<PassengerMove>();
             _passenger.ResetDestination(arr[i].transform);
+            // The seat handler goes first, so arriving here is not counted as boarding again.
+            _passenger.OnReachedDestination.RemoveAllListeners();
             _passenger.OnReachedDestination.AddListener(() => {
                 _passenger.GetComponent<Animator>().SetBool("Stand", false);
                 
                 _passenger.transform.SetParent(dropStop.transform);
+                FindObjectOfType<GameController>().CurrentDropPeople++;
             });
         }
     }

@@ -192,6 +192,10 @@ public class GameController : MonoBehaviour
 	public virtual void Initializing()
 	{
 		blackOut.SetActive(false);
+		GCCamera1 = GameObject.Find("GCCamera1");
+		GCCamera2 = GameObject.Find("GCCamera2");
+		GCPoliceLight1 = GameObject.Find("GCPoliceLight1");
+		GCPoliceLight2 = GameObject.Find("GCPoliceLight2");
 		if ((bool)GCCamera1)
 		{
 			GCCamera1.SetActive(false);
