@@ -19,8 +19,8 @@ public static class Commands
     {
         string[] w = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
         string command = w.Length > 0 ? w[0] : "";
-        int[] argCounts = { command == "send" ? 2 : command == "move" ? 4 : 1, command == "send" ? 3 : 0 };
-        if (!argCounts.Contains(w.Length - 1))
+        int args = w.Length - 1;
+        if (command == "send" ? args != 2 && args != 3 : args != (command == "move" ? 4 : 1))
             return Usage;
         try
         {

@@ -120,8 +120,6 @@ namespace UnityEngine
 
         public void SetFloat(string name, float value) { parameters[name] = value; }
 
-        public float GetFloat(string name) { return parameters.TryGetValue(name, out object v) ? (float)v : 0f; }
-
         internal override void Cloned() { parameters = new Dictionary<string, object>(parameters); }
     }
 

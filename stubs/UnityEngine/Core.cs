@@ -22,7 +22,6 @@ namespace UnityEngine
 
         public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
         public static Vector3 up { get { return new Vector3(0, 1, 0); } }
-        public static Vector3 forward { get { return new Vector3(0, 0, 1); } }
 
         public float magnitude { get { return (float)Math.Sqrt(x * x + y * y + z * z); } }
 
@@ -53,19 +52,6 @@ namespace UnityEngine
         public Quaternion(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
 
         public static Quaternion identity { get { return new Quaternion(0, 0, 0, 1); } }
-
-        /// <summary>Degrees, applied as the engine does: z, then x, then y.</summary>
-        public static Quaternion Euler(float x, float y, float z)
-        {
-            return Axis(0, 1, 0, y) * Axis(1, 0, 0, x) * Axis(0, 0, 1, z);
-        }
-
-        static Quaternion Axis(float ax, float ay, float az, float degrees)
-        {
-            double h = degrees * Math.PI / 360.0;
-            float s = (float)Math.Sin(h);
-            return new Quaternion(ax * s, ay * s, az * s, (float)Math.Cos(h));
-        }
 
         public static Quaternion operator *(Quaternion a, Quaternion b)
         {
@@ -157,7 +143,6 @@ namespace UnityEngine
         public static Color white { get { return new Color(1, 1, 1); } }
         public static Color gray { get { return new Color(0.5f, 0.5f, 0.5f); } }
         public static Color red { get { return new Color(1, 0, 0); } }
-        public static Color green { get { return new Color(0, 1, 0); } }
         public static Color blue { get { return new Color(0, 0, 1); } }
         public static Color yellow { get { return new Color(1, 0.92156863f, 0.015686275f); } }
 
@@ -186,8 +171,6 @@ namespace UnityEngine
 
         /// <summary>max is exclusive.</summary>
         public static int Range(int min, int max) { return max <= min ? min : random.Next(min, max); }
-
-        public static float Range(float min, float max) { return min + (float)random.NextDouble() * (max - min); }
     }
 
     public static class Time
@@ -216,7 +199,7 @@ namespace UnityEngine
         public static void OpenURL(string url) { Console.WriteLine("open " + url); }
     }
 
-    /// <summary>Held in memory; Save writes the file that the host named, where there is one.</summary>
+    /// <summary>Held in memory; Save writes the file that the host named, where there is one. Values are ints or floats.</summary>
     public static class PlayerPrefs
     {
         static readonly Dictionary<string, object> prefs = new Dictionary<string, object>();
@@ -229,42 +212,29 @@ namespace UnityEngine
             if (path == null || !File.Exists(path))
                 return;
             foreach (string[] p in File.ReadAllLines(path).Select(l => l.Split('\t')).Where(p => p.Length == 3))
-                prefs[p[1]] = p[0] == "int" ? int.Parse(p[2], CultureInfo.InvariantCulture)
-                    : p[0] == "float" ? float.Parse(p[2], CultureInfo.InvariantCulture) : (object)p[2];
+                prefs[p[1]] = p[0] == "int" ? int.Parse(p[2], CultureInfo.InvariantCulture) : (object)float.Parse(p[2], CultureInfo.InvariantCulture);
         }
 
         public static int GetInt(string key, int defaultValue = 0) { return prefs.TryGetValue(key, out object v) && v is int i ? i : defaultValue; }
 
         public static float GetFloat(string key, float defaultValue = 0f) { return prefs.TryGetValue(key, out object v) && v is float f ? f : defaultValue; }
 
-        public static string GetString(string key, string defaultValue = "") { return prefs.TryGetValue(key, out object v) && v is string s ? s : defaultValue; }
-
         public static void SetInt(string key, int value) { prefs[key] = value; }
 
         public static void SetFloat(string key, float value) { prefs[key] = value; }
 
-        public static void SetString(string key, string value) { prefs[key] = value; }
-
         public static bool HasKey(string key) { return prefs.ContainsKey(key); }
-
-        public static void DeleteAll() { prefs.Clear(); }
 
         public static void Save()
         {
             if (file != null)
-                File.WriteAllLines(file, prefs.Select(p => (p.Value is int ? "int" : p.Value is float ? "float" : "string") + "\t" + p.Key + "\t"
+                File.WriteAllLines(file, prefs.Select(p => (p.Value is int ? "int" : "float") + "\t" + p.Key + "\t"
                     + Convert.ToString(p.Value, CultureInfo.InvariantCulture)));
         }
     }
 }
 
-namespace UnityEngine.SceneManagement
-{
-    public static class SceneManager
-    {
-        public static void LoadScene(string sceneName) { Application.LoadLevel(sceneName); }
-    }
-}
+namespace UnityEngine.SceneManagement { }
 
 namespace UnityEngine.SocialPlatforms { }
 

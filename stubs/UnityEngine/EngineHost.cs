@@ -65,10 +65,11 @@ namespace UnityEngine
                 Remove(go);
             Scene = scene;
             Loads++;
+            int kept = objects.Count;
             building = true;
             try { scenes[scene](); }
             finally { building = false; }
-            foreach (GameObject go in objects.Where(g => g.transform.parentT == null).ToArray())
+            foreach (GameObject go in objects.Skip(kept).Where(g => g.transform.parentT == null).ToArray())
                 Wake(go);
         }
 
@@ -120,7 +121,7 @@ namespace UnityEngine
             foreach (MonoBehaviour b in Running())
                 StartIfNeeded(b);
             foreach (MonoBehaviour b in Running())
-                if (b.started)
+                if (b.started && IsRunning(b))
                     Call(b, "FixedUpdate");
             Physics();
             foreach (MonoBehaviour b in Running())

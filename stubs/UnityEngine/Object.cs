@@ -101,10 +101,6 @@ namespace UnityEngine
                 c.gameObject.components.Remove(c);
                 c.destroyed = true;
             }
-            else if (obj != null)
-            {
-                obj.destroyed = true;
-            }
         }
 
         public static void DontDestroyOnLoad(Object target)
@@ -247,8 +243,6 @@ namespace UnityEngine
 
         public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
 
-        public Component GetComponent(string type) { return gameObject.GetComponent(type); }
-
         public T GetComponentInChildren<T>() { return gameObject.GetComponentInChildren<T>(); }
 
         public T[] GetComponentsInChildren<T>() { return gameObject.GetComponentsInChildren<T>(); }
@@ -306,7 +300,7 @@ namespace UnityEngine
             set { localRotation = parentT == null ? value : Quaternion.Inverse(parentT.rotation) * value; }
         }
 
-        public Transform parent { get { return parentT; } set { SetParent(value); } }
+        public Transform parent { get { return parentT; } }
 
         public int childCount { get { return children.Count; } }
 
