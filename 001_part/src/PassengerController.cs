@@ -89,7 +89,7 @@ public class PassengerController : MonoBehaviour
             _passenger.ResetDestination(destDrop.transform);
             _passenger.transform.SetParent(dropStop.transform);
 
-            // The seat handler goes first, so arriving here is not counted as boarding again.
+            // The seat handler is removed first, so arriving here does not count as boarding again.
             _passenger.OnReachedDestination.RemoveAllListeners();
             _passenger.OnReachedDestination.AddListener(()=>{
                 _passenger.GetComponent<Animator>().SetBool("Stand", false);

@@ -85,7 +85,7 @@ public class PassengersController : MonoBehaviour
         {
             PassengerMove _passenger = allPassengers[i].GetComponent<PassengerMove>();
             _passenger.ResetDestination(arr[i].transform);
-            // The seat handler goes first, so arriving here is not counted as boarding again.
+            // The seat handler is removed first, so arriving here does not count as boarding again.
             _passenger.OnReachedDestination.RemoveAllListeners();
             _passenger.OnReachedDestination.AddListener(() => {
                 _passenger.GetComponent<Animator>().SetBool("Stand", false);
