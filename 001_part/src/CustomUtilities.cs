@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 /// <summary>
@@ -9,30 +10,12 @@ public static class CustomUtilities
 {
     public static GameObject[] FindGameObjectsInChilderenWithTag(GameObject parent, string tag)
     {
-        List<GameObject> found = new List<GameObject>();
-        foreach (Transform child in Descendants(parent.transform))
-        {
-            if (child.CompareTag(tag))
-            {
-                found.Add(child.gameObject);
-            }
-        }
-
-        return found.ToArray();
+        return Descendants(parent.transform).Where(child => child.CompareTag(tag)).Select(child => child.gameObject).ToArray();
     }
 
     public static GameObject[] FindGameObjectsInChilderenWithName(GameObject parent, string name)
     {
-        List<GameObject> found = new List<GameObject>();
-        foreach (Transform child in Descendants(parent.transform))
-        {
-            if (child.name == name)
-            {
-                found.Add(child.gameObject);
-            }
-        }
-
-        return found.ToArray();
+        return Descendants(parent.transform).Where(child => child.name == name).Select(child => child.gameObject).ToArray();
     }
 
     /// <summary>

@@ -32,7 +32,7 @@ public class LockController : MonoBehaviour
     /// </summary>
     public void Purchased()
     {
-        PlayerPrefs.SetFloat(ConstantIdentifiers.XP_PREF, PlayerPrefs.GetFloat(ConstantIdentifiers.XP_PREF) - price);
+        ScoreManager.Instance.AddXP(-price);
         PlayerPrefs.SetInt("Bus_" + busIndex, 1);
         PlayerPrefs.Save();
     }
