@@ -93,16 +93,10 @@ namespace UnityEngine
         /// <summary>Sets a serialized field, private ones included, as the engine's serializer does.</summary>
         public static void Set(Component target, string field, object value)
         {
-            for (Type t = target.GetType(); t != null; t = t.BaseType)
-            {
-                FieldInfo f = t.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-                if (f != null)
-                {
-                    f.SetValue(target, value);
-                    return;
-                }
-            }
-            throw new MissingFieldException(target.GetType().Name, field);
+            FieldInfo f = Object.Fields(target.GetType()).FirstOrDefault(x => x.Name == field);
+            if (f == null)
+                throw new MissingFieldException(target.GetType().Name, field);
+            f.SetValue(target, value);
         }
 
         public static void Run(float seconds)
@@ -143,7 +137,7 @@ namespace UnityEngine
 
         static IEnumerable<T> Running<T>() where T : Behaviour
         {
-            return objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<T>().Where(b => b.enabled).ToArray();
+            return Object.FindObjectsOfType<T>().Where(b => b.enabled).ToArray();
         }
 
         static IEnumerable<MonoBehaviour> Running() { return Running<MonoBehaviour>(); }
@@ -263,7 +257,7 @@ namespace UnityEngine
         /// </summary>
         static void Physics()
         {
-            Collider[] cs = objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<Collider>().Where(c => c.Live).ToArray();
+            Collider[] cs = Object.FindObjectsOfType<Collider>().Where(c => c.Live).ToArray();
             var now = new HashSet<(Collider, Collider)>();
             for (int i = 0; i < cs.Length; i++)
                 for (int j = i + 1; j < cs.Length; j++)

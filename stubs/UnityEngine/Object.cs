@@ -41,13 +41,20 @@ namespace UnityEngine
             copy.name = original.name + "(Clone)";
             foreach (var (from, to) in pairs)
             {
-                for (Type t = from.GetType(); t != typeof(Component); t = t.BaseType)
-                    foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                        f.SetValue(to, Remap(f.GetValue(from), map));
+                foreach (FieldInfo f in Fields(from.GetType()))
+                    f.SetValue(to, Remap(f.GetValue(from), map));
                 to.Cloned();
             }
             EngineHost.Wake(copy);
             return copy;
+        }
+
+        /// <summary>A component type's instance fields, public or not, down to the engine's own Component.</summary>
+        internal static IEnumerable<FieldInfo> Fields(Type type)
+        {
+            for (Type t = type; t != typeof(Component); t = t.BaseType)
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    yield return f;
         }
 
         static GameObject CloneTree(GameObject src, Transform parent, Dictionary<Object, Object> map, List<(Component, Component)> pairs)
@@ -166,11 +173,10 @@ namespace UnityEngine
             c.gameObject = this;
             components.Add(c);
             // The serializer gives every serialized UnityEvent an empty instance.
-            for (Type t = type; t != typeof(Component); t = t.BaseType)
-                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    if (typeof(Events.UnityEventBase).IsAssignableFrom(f.FieldType) && f.GetValue(c) == null
-                        && (f.IsPublic || f.IsDefined(typeof(SerializeField))))
-                        f.SetValue(c, Activator.CreateInstance(f.FieldType));
+            foreach (FieldInfo f in Fields(type))
+                if (typeof(Events.UnityEventBase).IsAssignableFrom(f.FieldType) && f.GetValue(c) == null
+                    && (f.IsPublic || f.IsDefined(typeof(SerializeField))))
+                    f.SetValue(c, Activator.CreateInstance(f.FieldType));
             if (activeInHierarchy)
                 EngineHost.Wake(c);
             return c;
