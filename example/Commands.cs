@@ -15,6 +15,10 @@ public static class Commands
 
     static readonly string[] AnimatorFlags = { "Open", "Close", "Stand", "ReachedDestination" };
 
+    /// <summary>The messages that the scenes' animation clips and event bindings send; send reaches no other.</summary>
+    static readonly string[] SceneMessages = { "ShowO", "Hide", "DialogApearing", "KidsLeftBehind", "StopRefresh",
+        "EnablePassengerAgents", "DoBoardOnBus", "DoDropFromBus", "WatchVideo" };
+
     public static string Run(string line)
     {
         string[] w = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
@@ -29,6 +33,8 @@ public static class Commands
                 case "click":
                     return Frame(Click(w[1]));
                 case "send":
+                    if (!SceneMessages.Contains(w[2]))
+                        return "refused: send reaches only " + string.Join(", ", SceneMessages);
                     return Frame(Send(w[1], w[2], w.Length > 3 ? Arg(w[3]) : null));
                 case "move":
                     return Frame(Move(w[1], new Vector3(Number(w[2]), Number(w[3]), Number(w[4]))));
@@ -92,8 +98,6 @@ public static class Commands
 
     static string Send(string name, string method, object arg)
     {
-        if (method == "OnRemoveAdsSuccess")
-            return "refused: only the store calls OnRemoveAdsSuccess, after a paid answer";
         GameObject go = GameObject.Find(name);
         if (go == null)
             return name + " is not an active object";

@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -134,6 +135,9 @@ public class JobTests : GameTest
         Do("click No");
         Assert.False(Active("Purchase"));
         Assert.False(PlayerPrefs.HasKey("Bus_1"));
+        Assert.StartsWith("refused", Do("send Lock2 Purchased"));
+        Assert.False(PlayerPrefs.HasKey("Bus_2"));
+        Assert.Equal(250, PlayerPrefs.GetFloat("XP"));
         Do("click Lock1", "click Yes");
         Assert.Equal(1, PlayerPrefs.GetInt("Bus_1"));
         Assert.Equal(50, PlayerPrefs.GetFloat("XP"));
@@ -163,6 +167,7 @@ public class JobTests : GameTest
     {
         Load("CarSelection");
         Assert.StartsWith("refused", Do("send NewMainMenu OnRemoveAdsSuccess"));
+        Assert.StartsWith("refused", Do("send AdInitializer DisableAllAdsNonStatic"));
         Do("click RemoveAds");
         Assert.Contains("store: remove ads not paid", Printed.ToString());
         Do("click GarageNext", "click ShowroomBack");
@@ -279,7 +284,7 @@ public class JobTests : GameTest
         PlayerPrefs.SetInt("TotalCoins", 30);
         PlayerPrefs.SetInt("levelLockFrom", 1);
         StartLevel(0);
-        Do("send GameController GameCompleted");
+        Game.GameCompleted();
         Assert.Equal(2, PlayerPrefs.GetInt("levelLockFrom"));
         Assert.Contains("ad: level complete", Printed.ToString());
         Assert.True(Active("CompletePanel"));
@@ -451,9 +456,10 @@ public class JobTests : GameTest
     public void J26_EveryPlacementReachesTheAdNetwork()
     {
         Load("MainMenu");
-        foreach (string placement in new[] { "ShowStartButtonPressAdd", "ShowGamePlayStartAdd", "ShowGamePausedAdd", "ShowGameCompleteScreenAdd",
-            "ShowGameFaillScreenAdd", "ShowBackToMainMenuScreenAdd", "ShowSelectionScreenEntredAd", "ShowGameStartedAdd" })
-            Do("send AdInitializer " + placement);
+        AdCallingTestJS ads = Get<AdCallingTestJS>("AdInitializer");
+        foreach (Action show in new Action[] { ads.ShowStartButtonPressAdd, ads.ShowGamePlayStartAdd, ads.ShowGamePausedAdd, ads.ShowGameCompleteScreenAdd,
+            ads.ShowGameFaillScreenAdd, ads.ShowBackToMainMenuScreenAdd, ads.ShowSelectionScreenEntredAd, ads.ShowGameStartedAdd })
+            show();
         Assert.Equal(new[] { "start button", "gameplay start", "game paused", "level complete", "level failed", "back to main menu", "selection screen", "game started" },
             Printed.ToString().Split('\n').Where(l => l.StartsWith("ad: ")).Select(l => l.Substring(4).Trim()));
     }
