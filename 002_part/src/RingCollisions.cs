@@ -28,9 +28,9 @@ public class RingCollisions : MonoBehaviour
     //On collision call 
     virtual public void  OnTriggerEnter(Collider other)
     {
-        // Braking and fireworks trigger on any collider entering the final ring, before the Player
-        // tag check below.
-        if (this.gameObject.tag == ("FinalRing"))
+        // Braking and fireworks trigger when the player enters the final ring, before the ring is
+        // retagged below.
+        if (this.gameObject.tag == ("FinalRing") && other.gameObject.tag == ("Player"))
         {
             Invoke("CarBrakesHandler", 0.5f);
             ParticleSystem.EmissionModule em = FireWorks.emission;
