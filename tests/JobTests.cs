@@ -91,6 +91,8 @@ public class JobTests : GameTest
         Assert.True(Get<Toggle>("Colour1").isOn);
         Assert.Equal(Color.blue, Get<MeshRenderer>("ShowroomBus2Body").materials[0].color);
         Assert.Equal("350", Text("XP"));
+        Load("CarSelection");
+        Assert.Single(UnityEngine.Object.FindObjectsOfType<VehicleColors>());
     }
 
     [Fact]
@@ -348,6 +350,7 @@ public class JobTests : GameTest
         Do("wait 6");
         AllUnder("Passenger", "DropStop");
         Assert.Equal(5, Game.CurrentDropPeople);
+        Assert.Equal(5, CustomUtilities.FindGameObjectsInChilderenWithTag(Find("PlayerCar"), "Available Seat").Length);
         Do("wait 2");
         Assert.True(Active("CompletePanel"));
     }
@@ -356,12 +359,18 @@ public class JobTests : GameTest
     public void J21_PassengerGroupBoardsAndGetsOffAsOne()
     {
         StartLevel(1);
+        // One seat and one drop point more than there are passengers.
+        new GameObject("Seat5") { tag = "Available Seat" }.transform.SetParent(Find("PlayerCar").transform);
+        GameObject point = new GameObject("GroupDropStopPoint6") { tag = "StationDropPosition" };
+        point.transform.SetParent(Find("GroupDropStop").transform);
+        point.transform.position = new Vector3(-19, 0, 6);
         Do("send Passengers EnablePassengerAgents true", "send Passengers DoBoardOnBus", "wait 6");
         AllUnder("GroupPassenger", "CityBus(Clone)");
         Assert.Equal(5, Game.CurrentPickPeople);
         Do("move PlayerCar -15 0 0", "send Passengers EnablePassengerAgents true", "send Passengers DoDropFromBus", "wait 8");
         AllUnder("GroupPassenger", "GroupDropStop");
         Assert.Equal(5, Game.CurrentDropPeople);
+        Assert.DoesNotContain("IndexOutOfRangeException", Printed.ToString());
         Do("wait 2");
         Assert.True(Active("CompletePanel"));
     }

@@ -28,7 +28,7 @@ public class NewSelectionMenu : MonoBehaviour {
     public GameObject DontPurchase;
     public GameObject buses;
 
-    private int index = PlayerPrefs.GetInt("SelectedVehicleNum");
+    private int index;
 
     [SerializeField]
     private GameObject[] color_btns;
@@ -47,6 +47,8 @@ public class NewSelectionMenu : MonoBehaviour {
 
     void Start()
     {
+        // Read here, since the engine forbids PlayerPrefs while it constructs the component.
+        index = PlayerPrefs.GetInt("SelectedVehicleNum");
         // Bus 0 is unlocked on every start, so falling back to busModels[0] always gives an
         // unlocked bus.
         UnlockBus(0);

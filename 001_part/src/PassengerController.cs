@@ -87,6 +87,8 @@ public class PassengerController : MonoBehaviour
 
             PassengerMove _passenger = GetComponent<PassengerMove>();
             _passenger.ResetDestination(destDrop.transform);
+            // The seat the passenger rode on is freed for later passengers.
+            _passenger.transform.parent.tag = "Available Seat";
             _passenger.transform.SetParent(dropStop.transform);
 
             // The seat handler is removed first, so arriving here does not count as boarding again.

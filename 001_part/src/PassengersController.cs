@@ -43,9 +43,8 @@ public class PassengersController : MonoBehaviour
         arr = CustomUtilities.Randomize(arr);
         Debug.Log("After: " + arr);
 
-        // Seats are shuffled and paired with passengers by index. There must be at least as many
-        // passengers as free seats.
-        for (int i = 0; i<arr.Length; i++)
+        // Seats are shuffled and paired with passengers by index, until either runs out.
+        for (int i = 0; i<arr.Length && i<allPassengers.Length; i++)
         {
             PassengerMove _passenger = allPassengers[i].GetComponent<PassengerMove>();
             _passenger.ResetDestination(arr[i].transform);
@@ -79,9 +78,8 @@ public class PassengersController : MonoBehaviour
         GameObject[] arr = CustomUtilities.FindGameObjectsInChilderenWithTag(dropStop, "StationDropPosition");
 
         arr = CustomUtilities.Randomize(arr);
-        // Drop points pair with passengers by index. There must be at least as many passengers as
-        // drop points.
-        for (int i = 0; i < arr.Length; i++)
+        // Drop points pair with passengers by index, until either runs out.
+        for (int i = 0; i < arr.Length && i < allPassengers.Length; i++)
         {
             PassengerMove _passenger = allPassengers[i].GetComponent<PassengerMove>();
             _passenger.ResetDestination(arr[i].transform);

@@ -19,8 +19,13 @@ public class VehicleColors : MonoBehaviour
 
     void Awake()
     {
-        // The most recent Awake replaces the static reference. Every copy is also kept alive
-        // across loads.
+        // The first copy is kept alive across loads; a copy that a later load of its scene makes
+        // is destroyed.
+        if (Instance != null)
+        {
+            Destroy(gameObject);
+            return;
+        }
         Instance = this;
         DontDestroyOnLoad(gameObject);
     }
