@@ -1,8 +1,5 @@
 using System;
-using Boo.Lang;
-using Boo.Lang.Runtime;
 using UnityEngine;
-using UnityScript.Lang;
 
 #pragma warning disable 168
 #pragma warning disable 219
@@ -111,7 +108,7 @@ public class ControllerScript : MonoBehaviour
 		// one.
 		CancelInvoke("ReSETClick");
 		isInWater = false;
-		Debug.Log(RuntimeServices.op_Addition(" GameConstants.LevelNo ", GameConstants.LevelNo));
+		Debug.Log(" GameConstants.LevelNo " + GameConstants.LevelNo);
 		Transform transform = null;
 		int num = 0;
 		// Respawns at the first active ring's first child. If that ring is tagged FinalRing, the
@@ -119,16 +116,16 @@ public class ControllerScript : MonoBehaviour
 		// is used.
 		while (true)
 		{
-			if (num < Extensions.get_length(Controller.LevelDetails.RingsArr))
+			if (num < Controller.LevelDetails.RingsArr.Length)
 			{
 				Debug.Log(" Controller level details");
 				if (Controller.LevelDetails.RingsArr[num].activeSelf)
 				{
-					Debug.Log(RuntimeServices.op_Addition("What type of Ring: ", Controller.LevelDetails.RingsArr[num]));
+					Debug.Log("What type of Ring: " + Controller.LevelDetails.RingsArr[num]);
 					transform = (Transform)Controller.LevelDetails.RingsArr[num].transform.GetChild(0);
 					if (Controller.LevelDetails.RingsArr[num].tag == "FinalRing")
 					{
-						transform = (Transform)Controller.LevelDetails.RingsArr[Extensions.get_length(Controller.LevelDetails.RingsArr) - 2].transform.GetChild(0);
+						transform = (Transform)Controller.LevelDetails.RingsArr[Controller.LevelDetails.RingsArr.Length - 2].transform.GetChild(0);
 					}
 					break;
 				}

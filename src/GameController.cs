@@ -1,9 +1,6 @@
 using System;
-using Boo.Lang;
-using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityEngine.UI;
-using UnityScript.Lang;
 
 #pragma warning disable 168
 #pragma warning disable 219
@@ -117,7 +114,7 @@ public class GameController : MonoBehaviour
 	public virtual void ManageCash()
 	{
 		int @int = PlayerPrefs.GetInt("Cash");
-		CashText.text = RuntimeServices.op_Addition(string.Empty, @int);
+		CashText.text = string.Empty + @int;
 	}
 
 	public virtual void ManageDrivingControl()
@@ -169,7 +166,7 @@ public class GameController : MonoBehaviour
 	/// </summary>
 	public virtual void initLevels()
 	{
-		Debug.Log(RuntimeServices.op_Addition("level no => ", GameConstants.LevelNo));
+		Debug.Log("level no => " + GameConstants.LevelNo);
 		for (int i = 0; i < Levels.Length; i++)
 		{
 			if (i == GameConstants.LevelNo)
@@ -281,7 +278,7 @@ public class GameController : MonoBehaviour
 				Invoke("GameCompleted", 2f);
 			}
 			// Only the pick count is shown; drop progress is counted but not displayed.
-			ObjectiveText.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("\tPick Passengers : ", CurrentPickPeople), " / "), NoOfPickPeoples);
+			ObjectiveText.text = "\tPick Passengers : " + CurrentPickPeople + " / " + NoOfPickPeoples;
 		}
 	}
 
@@ -291,8 +288,8 @@ public class GameController : MonoBehaviour
 		// TotalLevel + 1, which unlocks every index up to TotalLevel.
 		int @int = PlayerPrefs.GetInt("levelLockFrom");
 		@int++;
-		Debug.Log(RuntimeServices.op_Addition("Level Lock From: ", @int));
-		Debug.Log(RuntimeServices.op_Addition("Total levels are : ", GameConstants.TotalLevel));
+		Debug.Log("Level Lock From: " + @int);
+		Debug.Log("Total levels are : " + GameConstants.TotalLevel);
 		if (@int > GameConstants.TotalLevel + 1)
 		{
 			@int = GameConstants.TotalLevel + 1;
@@ -350,7 +347,7 @@ public class GameController : MonoBehaviour
 			GameSounds.ButtonAudioSource.Play();
 		}
 		Time.timeScale = 1f;
-		Debug.Log(RuntimeServices.op_Addition("Restart Level Num ", GameConstants.LevelNo));
+		Debug.Log("Restart Level Num " + GameConstants.LevelNo);
 		Application.LoadLevel("GamePlay");
 	}
 
@@ -368,7 +365,7 @@ public class GameController : MonoBehaviour
 			GameConstants.LevelNo = GameConstants.TotalLevel;
 		}
 		PlayerPrefs.SetInt("levelNo", GameConstants.LevelNo);
-		Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Next Level Num ", GameConstants.LevelNo), "GameConstants.TotalLevel "), GameConstants.TotalLevel));
+		Debug.Log("Next Level Num " + GameConstants.LevelNo + "GameConstants.TotalLevel " + GameConstants.TotalLevel);
 		Application.LoadLevel("GamePlay");
 	}
 
@@ -379,8 +376,8 @@ public class GameController : MonoBehaviour
 			GameSounds.ButtonAudioSource.Play();
 		}
 		Time.timeScale = 1f;
-		Debug.Log(RuntimeServices.op_Addition("Level Num ", GameConstants.LevelNo));
-		Debug.Log(RuntimeServices.op_Addition("Level Lock From ", GameConstants.LevelLockFrom));
+		Debug.Log("Level Num " + GameConstants.LevelNo);
+		Debug.Log("Level Lock From " + GameConstants.LevelLockFrom);
 		Application.LoadLevel("MainMenu");
 		// LoadLevel switches scenes only after the current frame, so this message is still sent
 		// from the menu button.

@@ -1,9 +1,6 @@
 using System;
-using Boo.Lang;
-using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityEngine.UI;
-using UnityScript.Lang;
 
 #pragma warning disable 168
 #pragma warning disable 219
@@ -31,9 +28,9 @@ public class LevelInfo : MonoBehaviour
 	public virtual void Start()
 	{
 		// Every ring starts visible except the last one, which stays hidden.
-		for (int i = 0; i < Extensions.get_length(RingsArr); i++)
+		for (int i = 0; i < RingsArr.Length; i++)
 		{
-			if (i == Extensions.get_length(RingsArr) - 1)
+			if (i == RingsArr.Length - 1)
 			{
 				RingsArr[i].SetActive(false);
 			}
@@ -49,10 +46,10 @@ public class LevelInfo : MonoBehaviour
 		currentTargetCount++;
 		// Single-digit totals are zero-padded, so 3 of 8 reads 03/08. Totals above 9 are unpadded,
 		// so 3 of 12 reads 3/12.
-		targetText.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("0", currentTargetCount), "/"), "0"), totalTargetCount);
+		targetText.text = "0" + currentTargetCount + "/" + "0" + totalTargetCount;
 		if (totalTargetCount > 9)
 		{
-			targetText.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(string.Empty, currentTargetCount), "/"), string.Empty), totalTargetCount);
+			targetText.text = string.Empty + currentTargetCount + "/" + string.Empty + totalTargetCount;
 		}
 	}
 

@@ -1,6 +1,4 @@
 using System;
-using Boo.Lang;
-using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -20,7 +18,7 @@ public class MMController : MonoBehaviour
 
 	public virtual void Start()
 	{
-		Debug.Log(RuntimeServices.op_Addition(" PlayerPrefs ", PlayerPrefs.GetInt("SoundOn")));
+		Debug.Log(" PlayerPrefs " + PlayerPrefs.GetInt("SoundOn"));
 		// Background music starts and loops only when SoundOn is 3.
 		if (PlayerPrefs.GetInt("SoundOn") == 3)
 		{

@@ -1,6 +1,4 @@
 using System;
-using Boo.Lang;
-using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -40,7 +38,7 @@ public class SelectionUI : MonoBehaviour
 			PlayerPrefs.SetInt("levelLockFrom", 1);
 			GameConstants.LevelLockFrom = PlayerPrefs.GetInt("levelLockFrom");
 		}
-		Debug.Log(RuntimeServices.op_Addition("Lock From ", GameConstants.LevelLockFrom));
+		Debug.Log("Lock From " + GameConstants.LevelLockFrom);
 		for (int i = 0; i < Levels.Length; i++)
 		{
 			// Child 2 is the lock overlay, shown for indices at or above LevelLockFrom. Child 0
@@ -98,7 +96,7 @@ public class SelectionUI : MonoBehaviour
 				Levels[i].transform.GetChild(0).gameObject.SetActive(false);
 			}
 		}
-		Debug.Log(RuntimeServices.op_Addition("selectedlevelNo ", GameConstants.LevelNo));
+		Debug.Log("selectedlevelNo " + GameConstants.LevelNo);
 	}
 
 	public virtual void NextClick()
