@@ -28,7 +28,7 @@ public class BoundryLimitHandler : MonoBehaviour
 	public virtual void ResetCar()
 	{
 		Debug.Log("player car");
-		if ((bool)gController)
+		if (gController)
 		{
 			gController.LevelFailed();
 		}

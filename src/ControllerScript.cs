@@ -45,12 +45,12 @@ public class ControllerScript : MonoBehaviour
 
 	public virtual void Start()
 	{
-		if ((bool)waterDrops)
+		if (waterDrops)
 		{
 			waterDrops.SetActive(false);
 		}
 		initCars();
-		Controller = (GameController)GetComponent(typeof(GameController));
+		Controller = GetComponent<GameController>();
 	}
 
 	public virtual void ToggleGear()
@@ -122,10 +122,10 @@ public class ControllerScript : MonoBehaviour
 				if (Controller.LevelDetails.RingsArr[num].activeSelf)
 				{
 					Debug.Log("What type of Ring: " + Controller.LevelDetails.RingsArr[num]);
-					transform = (Transform)Controller.LevelDetails.RingsArr[num].transform.GetChild(0);
+					transform = Controller.LevelDetails.RingsArr[num].transform.GetChild(0);
 					if (Controller.LevelDetails.RingsArr[num].tag == "FinalRing")
 					{
-						transform = (Transform)Controller.LevelDetails.RingsArr[Controller.LevelDetails.RingsArr.Length - 2].transform.GetChild(0);
+						transform = Controller.LevelDetails.RingsArr[Controller.LevelDetails.RingsArr.Length - 2].transform.GetChild(0);
 					}
 					break;
 				}

@@ -13,7 +13,7 @@ public class RingCollisions : MonoBehaviour
     {
         ParticleSystem.EmissionModule em = FireWorks.emission;
         em.enabled=false;
-		arrowHandler = (ArrowController)ArrowController.GetComponent("ArrowController");
+		arrowHandler = ArrowController.GetComponent<ArrowController>();
 		// The count includes the final ring, which is the last array element.
 		levelDetails.totalTargetCount = levelDetails.RingsArr.Length;
 		// Pads both numbers with a leading zero, e.g. "00/05"; above 9 rings neither is padded,
@@ -50,7 +50,7 @@ public class RingCollisions : MonoBehaviour
 
     public virtual void CarBrakesHandler()
     {
-        ((Rigidbody)CarController.newVehicle.GetComponent(typeof(Rigidbody))).isKinematic = true;
+        CarController.newVehicle.GetComponent<Rigidbody>().isKinematic = true;
 
     }
 

@@ -34,19 +34,19 @@ public class SoundController : MonoBehaviour
 	public virtual void Awake()
 	{
 		Debug.Log("sound controller Awake");
-		if ((bool)ButtonAudioClip)
+		if (ButtonAudioClip)
 		{
 			ButtonAudioSource = GameConstants.CreateAudioSource(ButtonAudioClip, gameObject);
 		}
-		if ((bool)BackGAudioClip)
+		if (BackGAudioClip)
 		{
 			BackGAudioSource = GameConstants.CreateAudioSource(BackGAudioClip, gameObject);
 		}
-		if ((bool)RingCollectAudioClip)
+		if (RingCollectAudioClip)
 		{
 			RingCollectAudioSource = GameConstants.CreateAudioSource(RingCollectAudioClip, gameObject);
 		}
-		if ((bool)CoinsCounterAudioClip)
+		if (CoinsCounterAudioClip)
 		{
 			CoinsCounterAudioSource = GameConstants.CreateAudioSource(CoinsCounterAudioClip, gameObject);
 		}
