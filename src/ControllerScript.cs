@@ -75,8 +75,8 @@ public class ControllerScript : MonoBehaviour
 	{
 		// SelectedVehicleNum must be a valid index into Cars, and LevelNo must be a valid index
 		// into spawnPointSet.
-		int num = PlayerPrefs.GetInt("SelectedVehicleNum");
-		newVehicle = (UnityEngine.Object.Instantiate(Cars[num]) as GameObject);
+		int vehicleIndex = PlayerPrefs.GetInt("SelectedVehicleNum");
+		newVehicle = (UnityEngine.Object.Instantiate(Cars[vehicleIndex]) as GameObject);
 		newVehicle.transform.position = spawnPointSet[GameConstants.LevelNo].position;
 		newVehicle.transform.rotation = spawnPointSet[GameConstants.LevelNo].rotation;
 	}
@@ -109,34 +109,34 @@ public class ControllerScript : MonoBehaviour
 		CancelInvoke("ReSETClick");
 		isInWater = false;
 		Debug.Log(" GameConstants.LevelNo " + GameConstants.LevelNo);
-		Transform transform = null;
-		int num = 0;
+		Transform respawnPoint = null;
+		int ringIndex = 0;
 		// Respawns at the first active ring's first child. If that ring is tagged FinalRing, the
 		// second-to-last ring's child is used instead. With no active ring, the level spawn point
 		// is used.
 		while (true)
 		{
-			if (num < Controller.LevelDetails.RingsArr.Length)
+			if (ringIndex < Controller.LevelDetails.RingsArr.Length)
 			{
 				Debug.Log(" Controller level details");
-				if (Controller.LevelDetails.RingsArr[num].activeSelf)
+				if (Controller.LevelDetails.RingsArr[ringIndex].activeSelf)
 				{
-					Debug.Log("What type of Ring: " + Controller.LevelDetails.RingsArr[num]);
-					transform = Controller.LevelDetails.RingsArr[num].transform.GetChild(0);
-					if (Controller.LevelDetails.RingsArr[num].tag == "FinalRing")
+					Debug.Log("What type of Ring: " + Controller.LevelDetails.RingsArr[ringIndex]);
+					respawnPoint = Controller.LevelDetails.RingsArr[ringIndex].transform.GetChild(0);
+					if (Controller.LevelDetails.RingsArr[ringIndex].tag == "FinalRing")
 					{
-						transform = Controller.LevelDetails.RingsArr[Controller.LevelDetails.RingsArr.Length - 2].transform.GetChild(0);
+						respawnPoint = Controller.LevelDetails.RingsArr[Controller.LevelDetails.RingsArr.Length - 2].transform.GetChild(0);
 					}
 					break;
 				}
-				transform = spawnPointSet[GameConstants.LevelNo];
-				num++;
+				respawnPoint = spawnPointSet[GameConstants.LevelNo];
+				ringIndex++;
 				continue;
 			}
 			break;
 		}
-		newVehicle.transform.position = transform.position;
-		newVehicle.transform.rotation = transform.rotation;
+		newVehicle.transform.position = respawnPoint.position;
+		newVehicle.transform.rotation = respawnPoint.rotation;
 	}
 
 	public virtual void Main()

@@ -113,8 +113,7 @@ public class GameController : MonoBehaviour
 
 	public virtual void ManageCash()
 	{
-		int @int = PlayerPrefs.GetInt("Cash");
-		CashText.text = string.Empty + @int;
+		CashText.text = string.Empty + PlayerPrefs.GetInt("Cash");
 	}
 
 	public virtual void ManageDrivingControl()
@@ -126,22 +125,22 @@ public class GameController : MonoBehaviour
 	{
 		// ControllSelect 0 shows arrows, 1 the steering wheel and 2 tilt. Any other value leaves
 		// all three unchanged.
-		int @int = PlayerPrefs.GetInt("ControllSelect");
-		if (@int == 0)
+		int controlScheme = PlayerPrefs.GetInt("ControllSelect");
+		if (controlScheme == 0)
 		{
 			TiltController.SetActive(false);
 			StreeingController.SetActive(false);
 			ArrowController.SetActive(true);
 			return;
 		}
-		if (@int == 1)
+		if (controlScheme == 1)
 		{
 			TiltController.SetActive(false);
 			StreeingController.SetActive(true);
 			ArrowController.SetActive(false);
 			return;
 		}
-		if (@int == 2)
+		if (controlScheme == 2)
 		{
 			TiltController.SetActive(true);
 			StreeingController.SetActive(false);
@@ -286,15 +285,15 @@ public class GameController : MonoBehaviour
 	{
 		// Unlocks the next level. For example, a stored 3 becomes 4. The value is capped at
 		// TotalLevel + 1, which unlocks every index up to TotalLevel.
-		int @int = PlayerPrefs.GetInt("levelLockFrom");
-		@int++;
-		Debug.Log("Level Lock From: " + @int);
+		int levelLockFrom = PlayerPrefs.GetInt("levelLockFrom");
+		levelLockFrom++;
+		Debug.Log("Level Lock From: " + levelLockFrom);
 		Debug.Log("Total levels are : " + GameConstants.TotalLevel);
-		if (@int > GameConstants.TotalLevel + 1)
+		if (levelLockFrom > GameConstants.TotalLevel + 1)
 		{
-			@int = GameConstants.TotalLevel + 1;
+			levelLockFrom = GameConstants.TotalLevel + 1;
 		}
-		PlayerPrefs.SetInt("levelLockFrom", @int);
+		PlayerPrefs.SetInt("levelLockFrom", levelLockFrom);
 		GameConstants.LevelLockFrom = PlayerPrefs.GetInt("levelLockFrom");
 		GameObject.Find("AdInitializer").SendMessage("ShowGameCompleteScreenAddNonStatic");
 		GameCompletedController.SetActive(true);

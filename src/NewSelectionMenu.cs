@@ -242,10 +242,10 @@ public class NewSelectionMenu : MonoBehaviour {
 
                 // The current body colour is turned into a palette index. At -1, a colour outside
                 // AvailableColors, the saved colour is left unchanged.
-                int temp_1 = GetIndexByValue(VehicleColors.Instance.AvailableColors, GetCurrentBusColor());
-                if (temp_1 >= 0)
+                int colorIndex = GetIndexByValue(VehicleColors.Instance.AvailableColors, GetCurrentBusColor());
+                if (colorIndex >= 0)
                 {
-                    PlayerPrefs.SetInt(ConstantIdentifiers.Pref_SelectedBusColor, temp_1);
+                    PlayerPrefs.SetInt(ConstantIdentifiers.Pref_SelectedBusColor, colorIndex);
                     PlayerPrefs.Save();
                 }
                 CheckSelectedColorPref();
@@ -308,19 +308,19 @@ public class NewSelectionMenu : MonoBehaviour {
         {
             _btn.GetComponent<Image>().color = VehicleColors.Instance.AvailableColors[i];
 
-            Color temp_c = VehicleColors.Instance.AvailableColors[i];
+            Color color = VehicleColors.Instance.AvailableColors[i];
             
             // Clearing first means running this again does not stack duplicate save handlers.
             _btn.GetComponent<Toggle>().onValueChanged.RemoveAllListeners();
 
             _btn.GetComponent<Toggle>().onValueChanged.AddListener((bool on) => {
-                VehicleColors.Instance.ApplyColor(selectedBus, temp_c);
-                VehicleColors.Instance.SelectedColor = temp_c;
-                selectedClr = temp_c;
+                VehicleColors.Instance.ApplyColor(selectedBus, color);
+                VehicleColors.Instance.SelectedColor = color;
+                selectedClr = color;
 
-                int temp = GetIndexByValue(VehicleColors.Instance.AvailableColors, VehicleColors.Instance.SelectedColor);
-                Debug.Log("Pref Val: " + temp);
-                PlayerPrefs.SetInt(ConstantIdentifiers.Pref_SelectedBusColor, temp);
+                int colorIndex = GetIndexByValue(VehicleColors.Instance.AvailableColors, VehicleColors.Instance.SelectedColor);
+                Debug.Log("Pref Val: " + colorIndex);
+                PlayerPrefs.SetInt(ConstantIdentifiers.Pref_SelectedBusColor, colorIndex);
                 PlayerPrefs.Save();
             });
 

@@ -59,19 +59,19 @@ public class VehicleColorSelection : MonoBehaviour
         {
             _btn.GetComponent<Image>().color = VehicleColors.Instance.AvailableColors[i];
 
-            Color temp_c = VehicleColors.Instance.AvailableColors[i];
+            Color color = VehicleColors.Instance.AvailableColors[i];
 
             // Clearing first means running this again does not stack duplicate handlers.
             _btn.GetComponent<Toggle>().onValueChanged.RemoveAllListeners();
             
             _btn.GetComponent<Toggle>().onValueChanged.AddListener((bool on) => {
-                VehicleColors.Instance.ApplyColor(busModel, temp_c);
-                VehicleColors.Instance.SelectedColor = temp_c;
+                VehicleColors.Instance.ApplyColor(busModel, color);
+                VehicleColors.Instance.SelectedColor = color;
 
                 // Stores -1 if the colour is not in the palette.
-                int temp = GetIndexByValue(VehicleColors.Instance.AvailableColors, VehicleColors.Instance.SelectedColor);
-                Debug.Log("Pref Val: " + temp);
-                PlayerPrefs.SetInt(ConstantIdentifiers.Pref_SelectedBusColor, temp);
+                int colorIndex = GetIndexByValue(VehicleColors.Instance.AvailableColors, VehicleColors.Instance.SelectedColor);
+                Debug.Log("Pref Val: " + colorIndex);
+                PlayerPrefs.SetInt(ConstantIdentifiers.Pref_SelectedBusColor, colorIndex);
                 PlayerPrefs.Save();
             });
 

@@ -13,8 +13,6 @@ public class coinController : MonoBehaviour
 	virtual   public void Start()
 	{
 
-		int LevelCoin = gameController.LevelDetails.levelCoin;
-        
 		CoinsText.text = "0";
 			LevelCoinsText.text = "0";
 	
@@ -25,8 +23,7 @@ public class coinController : MonoBehaviour
 	/// </summary>
 	virtual   public void Update()
 	{
-		bool stop = true;
-		if (done == stop)
+		if (done)
 			return;
 
 		CurrentTime += Time.deltaTime;
@@ -70,21 +67,21 @@ public class coinController : MonoBehaviour
     virtual   public void SetLevelTextWithCounter(Text label, int valueMax, int currentValue)
 	{
 		Debug.Log ("loggggoogog");
-		int val = valueMax - currentValue;
+		int gap = valueMax - currentValue;
 
 		// Step sizes shrink as the gap closes: a gap of 250 advances by 100, then 10s, then 1s, so
 		// the count never overshoots. A gap above 1000 steps by 1000 and then falls through to the
 		// checks below.
-		if (val > 1000)
+		if (gap > 1000)
 			currentValue = currentValue + 1000;
-		if (val > 100 && val <= 1000)
+		if (gap > 100 && gap <= 1000)
 			currentValue = currentValue + 100;
-		else if (val > 10 && val <= 100) {
+		else if (gap > 10 && gap <= 100) {
 			currentValue = currentValue + 10;
 			if (PlayerPrefs.GetInt ("SoundOn") == 3)
 				gameController.GameSounds.CoinsCounterAudioSource.Play ();
 
-		} else if (val <= 10) {
+		} else if (gap <= 10) {
 			if (PlayerPrefs.GetInt ("SoundOn") == 3)
 				gameController.GameSounds.CoinsCounterAudioSource.Play ();
         
@@ -92,9 +89,9 @@ public class coinController : MonoBehaviour
 
 		}
         
-        int bb = currentValue + PlayerPrefs.GetInt ("TotalCoins");
+        int totalCoins = currentValue + PlayerPrefs.GetInt ("TotalCoins");
 
-        CoinsText.text =""+ bb;
+        CoinsText.text =""+ totalCoins;
 		label.text = "" + currentValue;
 
 	}
