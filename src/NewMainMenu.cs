@@ -31,9 +31,9 @@ public class NewMainMenu : MonoBehaviour
         Application.OpenURL("https://play.google.com/store/apps/developer?id=Example+Studio");
     }
 
-    public void OpenLink(string st)
+    public void OpenLink(string url)
     {
-        Application.OpenURL(st);
+        Application.OpenURL(url);
     }
 
     public void OnRemoveAdsSuccess()

@@ -113,7 +113,6 @@ public class NewSelectionMenu : MonoBehaviour {
         
     }
 
-    #region NewMechanics
     void DisableAllBusesInShowroom()
     {
         foreach(GameObject bus in busModels)
@@ -338,10 +337,6 @@ public class NewSelectionMenu : MonoBehaviour {
         PlayerPrefs.Save();
     }
 
-    #endregion
-
-
-    #region ToCleanUp
     public void Next()
     {
         Application.LoadLevel("LevelSelection");
@@ -354,5 +349,4 @@ public class NewSelectionMenu : MonoBehaviour {
         selMenuCanvas.SetActive(false);
         Camera.main.gameObject.SetActive(false);
     }
-    #endregion
 }
