@@ -76,7 +76,7 @@ public class ControllerScript : MonoBehaviour
 		// SelectedVehicleNum must be a valid index into Cars, and LevelNo must be a valid index
 		// into spawnPointSet.
 		int vehicleIndex = PlayerPrefs.GetInt("SelectedVehicleNum");
-		newVehicle = (UnityEngine.Object.Instantiate(Cars[vehicleIndex]) as GameObject);
+		newVehicle = UnityEngine.Object.Instantiate(Cars[vehicleIndex]) as GameObject;
 		newVehicle.transform.position = spawnPointSet[GameConstants.LevelNo].position;
 		newVehicle.transform.rotation = spawnPointSet[GameConstants.LevelNo].rotation;
 	}
